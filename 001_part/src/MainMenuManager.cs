@@ -225,6 +225,12 @@ public class MainMenuManager : MonoBehaviour {
                     AudioListener.volume = 1.0f;
                 }
             }
+
+            if (!mGameManager._bIsAdsRemoved && GUI.Button(mRectRemoveAds, string.Empty, _sRemoveAds))
+            {
+                audio.Play();
+                ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.InAppNonConsumable, "1", Receiver);
+            }
             }
 
 
