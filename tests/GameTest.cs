@@ -63,10 +63,34 @@ public abstract class GameTest : IDisposable
 	}
 
 	/// <summary>
-	/// Play, then level n of the selection's first page.
+	/// Tiles (L left ramp, S square, R right ramp) placed as a player does, each once the camera
+	/// shows its cell: an empty cell takes the last shape, and each further click on it turns it
+	/// to the next of L, S, R.
+	/// </summary>
+	protected static void Build(params (int column, int row, char shape)[] tiles)
+	{
+		int iLast = 0;
+		foreach ((int column, int row, char shape) tile in tiles)
+		{
+			for (int i = 0; i < 1800 && tile.column + 7.5f - Camera.main.transform.position.x > 13.4f; i++)
+			{
+				Application.RunFrame();
+			}
+			int iShape = "LSR".IndexOf(tile.shape);
+			ClickCell(tile.column, tile.row, 1 + (iShape - iLast + 3) % 3);
+			iLast = iShape;
+		}
+	}
+
+	/// <summary>
+	/// Play, then level n of the selection's first page, opened by LevelPlayed where it is locked.
 	/// </summary>
 	protected static void StartLevel(int level)
 	{
+		if (PlayerPrefs.GetInt("LevelPlayed") < level - 1)
+		{
+			PlayerPrefs.SetInt("LevelPlayed", level - 1);
+		}
 		Click(678, 330);
 		Click(222 + 90 * ((level - 1) % 5), 142 + 100 * ((level - 1) / 5));
 	}
