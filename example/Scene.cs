@@ -47,7 +47,8 @@ public static class Scene
 		gameManager._leftTriangle = Triangle("LeftTriangle", "InclinedPlaneLeft", -45f);
 		gameManager._rightTriangle = Triangle("RightTriangle", "InclinedPlaneRight", 45f);
 		levelManager._gameManager = gameManager;
-		levelManager._car = Prefab("Car", new Vector3(0f, 0f, 0f), new Vector3(0f, 0f, 0f));
+		levelManager._car = new GameObject("Car");
+		levelManager._car.SetActive(false);
 		levelManager._checkOn = checkOn;
 		levelManager._flag = Prefab("Flag", new Vector3(0f, 0f, 0f), new Vector3(1f, 1f, 1f));
 		levelManager._nailBed = Prefab("NailBed", new Vector3(0f, 0.3f, 0f), new Vector3(1f, 0.4f, 1f));
@@ -65,18 +66,15 @@ public static class Scene
 	}
 
 	/// <summary>
-	/// An inactive prefab with one box collider; a size of zero gives no collider.
+	/// An inactive prefab with one box collider.
 	/// </summary>
 	private static GameObject Prefab(string name, Vector3 centre, Vector3 size)
 	{
 		GameObject prefab = new GameObject(name);
 		prefab.SetActive(false);
-		if (size.x > 0f)
-		{
-			BoxCollider collider = prefab.AddComponent<BoxCollider>();
-			collider.center = centre;
-			collider.size = size;
-		}
+		BoxCollider collider = prefab.AddComponent<BoxCollider>();
+		collider.center = centre;
+		collider.size = size;
 		return prefab;
 	}
 
