@@ -52,7 +52,6 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None,
 		Space,
 		Escape,
 		R,

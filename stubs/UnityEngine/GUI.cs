@@ -7,7 +7,6 @@ namespace UnityEngine
 	public enum ScaleMode
 	{
 		StretchToFill,
-		ScaleAndCrop,
 		ScaleToFit
 	}
 
@@ -65,7 +64,7 @@ namespace UnityEngine
 	{
 		private static readonly List<Rect> msGroups = new List<Rect>();
 		private static bool mbClickUsed;
-		public static Color color = Color.white;
+		public static Color color = new Color(1f, 1f, 1f, 1f);
 
 		/// <summary>
 		/// Stand-in only: the calls of the last frame, in order.

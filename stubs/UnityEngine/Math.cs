@@ -15,16 +15,6 @@ namespace UnityEngine
 			this.x = x;
 			this.y = y;
 		}
-
-		public static implicit operator Vector2(Vector3 v)
-		{
-			return new Vector2(v.x, v.y);
-		}
-
-		public static implicit operator Vector3(Vector2 v)
-		{
-			return new Vector3(v.x, v.y, 0f);
-		}
 	}
 
 	public struct Vector3
@@ -38,11 +28,6 @@ namespace UnityEngine
 			this.x = x;
 			this.y = y;
 			this.z = z;
-		}
-
-		public static Vector3 zero
-		{
-			get { return new Vector3(0f, 0f, 0f); }
 		}
 
 		public static Vector3 one
@@ -229,11 +214,6 @@ namespace UnityEngine
 			this.g = g;
 			this.b = b;
 			this.a = a;
-		}
-
-		public static Color white
-		{
-			get { return new Color(1f, 1f, 1f, 1f); }
 		}
 
 		public static Color blue
