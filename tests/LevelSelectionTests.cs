@@ -44,12 +44,12 @@ public class LevelSelectionTests : GameTest
 		Click(710, 440);
 		Run("wait 1");
 		Assert.True(Drawn("_sDisableDown"));
-		Assert.InRange(Level(1).rect.y, fTop - 815, fTop - 785);
+		Assert.Equal(fTop - 800, Level(1).rect.y);
 		Click(710, 140);
 		Click(710, 140);
 		Run("wait 2");
 		Assert.True(Drawn("_sDisableUp"));
-		Assert.InRange(Level(1).rect.y, fTop - 15, fTop + 15);
+		Assert.Equal(fTop, Level(1).rect.y);
 	}
 
 	[Fact]

@@ -38,6 +38,19 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
+	public void EscapeOnTheCreditsGoesBackToTheMenuWithoutQuitting()
+	{
+		MainMenuManager menu = (MainMenuManager)GameObject.Find("MainMenuManager").GetComponent("MainMenuManager");
+		menu._bCreditVisible = true;
+		Run("wait 0.1");
+		Assert.True(Drawn("_tCreditBG"));
+		Run("key Escape");
+		Assert.False(menu._bCreditVisible);
+		Assert.Equal(0, Printed("external ApplicationQuit"));
+		Assert.True(Drawn("_tMainMenu"));
+	}
+
+	[Fact]
 	public void RemoveAdsUnpaidLeavesTheAdsOn()
 	{
 		Click(700, 32);

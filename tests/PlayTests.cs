@@ -60,4 +60,22 @@ public class PlayTests : GameTest
 		Assert.False(Drawn("_tHighScore"));
 		Assert.Equal(60000, PlayerPrefs.GetInt("Level1HighScore"));
 	}
+
+	[Fact]
+	public void ErasesThatDriveTheScoreFarBelowZeroEarnNoTrophy()
+	{
+		StartLevel(1);
+		Build((3, 4, 'S'), (4, 4, 'S'), (5, 4, 'S'));
+		for (int i = 0; i < 25; i++)
+		{
+			ClickCell(10, 2);
+			Click(430, 30);
+			ClickCell(10, 2);
+		}
+		Run("wait 16");
+		// 60000 - 25 * 4000 of a best 38000: -105 percent.
+		Assert.Equal("-40000", Record("_sScoreLabel").content);
+		Assert.False(Drawn("_tTrophy"));
+		Assert.Equal(0, PlayerPrefs.GetInt("Level1TrophyCount"));
+	}
 }

@@ -296,6 +296,8 @@ public class GameManager : MonoBehaviour
 		mRectLevelCompleteNext = new Rect(520 * mfWidthRatio, 380 * mfHeightRatio, 50 * mfWidthRatio, 50 * mfHeightRatio);
 		mRectLevelCompleteRetry = new Rect(180 * mfWidthRatio, 325 * mfHeightRatio, 40 * mfWidthRatio, 40 * mfHeightRatio);
 		mRectLevelCompleteMenu = new Rect(260 * mfWidthRatio, 370 * mfHeightRatio, 50 * mfWidthRatio, 50 * mfHeightRatio);
+		mRectGameCompletedMenu = new Rect(260 * mfWidthRatio, 370 * mfHeightRatio, 50 * mfWidthRatio, 50 * mfHeightRatio);
+		mRectGameCompletedRetry = new Rect(508 * mfWidthRatio, 380 * mfHeightRatio, 50 * mfWidthRatio, 50 * mfHeightRatio);
 		mRectQuitYes = new Rect(300 * mfWidthRatio, 360 * mfHeightRatio, 50 * mfWidthRatio, 50 * mfHeightRatio);
 		mRectQuitNo = new Rect(460 * mfWidthRatio, 360 * mfHeightRatio, 50 * mfWidthRatio, 50 * mfHeightRatio);
 		mRectGameOverMenu = new Rect(263 * mfWidthRatio, 320 * mfHeightRatio, 50 * mfWidthRatio, 50 * mfHeightRatio);
@@ -1136,16 +1138,17 @@ public class GameManager : MonoBehaviour
 		float a = (_iScr * 100 / _iMaxScore);
 		
 		// At 96 percent or above the player earns 3 trophies, from 90 to 95 earns 2, and from 80
-		// to 89 earns 1. Below 80 no branch runs, so _iTrophyCount keeps whatever it held before.
-		if((Mathf.Abs(a) >= Mathf.Abs(96f)))
+		// to 89 earns 1. Below 80, negative scores included, no branch runs, so _iTrophyCount
+		// keeps whatever it held before.
+		if((a >= Mathf.Abs(96f)))
 		{
 			_iTrophyCount = 3;
 		}
-		else if((Mathf.Abs(a) < Mathf.Abs(96f)) && (Mathf.Abs(a) >= Mathf.Abs(90f)))
+		else if((a < Mathf.Abs(96f)) && (a >= Mathf.Abs(90f)))
 		{
 			_iTrophyCount = 2;
 		}
-		else if((Mathf.Abs(a) >= Mathf.Abs(80f)) && (Mathf.Abs(a) < Mathf.Abs(90f)))
+		else if((a >= Mathf.Abs(80f)) && (a < Mathf.Abs(90f)))
 		{
 			_iTrophyCount = 1;
 		}

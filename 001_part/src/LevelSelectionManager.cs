@@ -227,16 +227,15 @@ public class LevelSelectionManager : MonoBehaviour
                 mfSlidingSpeed = 1 * mfHeightRatio;
             }
 
-            // The step is fixed, so the offset can overshoot the target and then step back,
-            // jittering around it instead of landing exactly.
+            // The last step stops at the target, so the offset lands exactly on the page.
             if (_fCurrentButtonShift < _fMoveButtons)
             {
-                _fCurrentButtonShift += (5 + (7 / mfSlidingSpeed)) * mfHeightRatio;
+                _fCurrentButtonShift = Mathf.MoveTowards(_fCurrentButtonShift, _fMoveButtons, (5 + (7 / mfSlidingSpeed)) * mfHeightRatio);
             }
             
             if (_fCurrentButtonShift > _fMoveButtons)
             {
-                _fCurrentButtonShift -= (5 + (7 / mfSlidingSpeed)) * mfHeightRatio;
+                _fCurrentButtonShift = Mathf.MoveTowards(_fCurrentButtonShift, _fMoveButtons, (5 + (7 / mfSlidingSpeed)) * mfHeightRatio);
             }
         }
     }

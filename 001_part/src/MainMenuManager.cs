@@ -126,8 +126,8 @@ public class MainMenuManager : MonoBehaviour {
 			Reset ();
 		}
 
-        // Any Escape press asks the host app to quit, whether or not this menu is visible.
-        if (Input.GetKeyDown(KeyCode.Escape))
+        // Any other Escape press asks the host app to quit, whether or not this menu is visible.
+        else if (Input.GetKeyDown(KeyCode.Escape))
         {
             ExternalInterfaceHandler.Instance.SendRequest (eEXTERNAL_REQ_TYPE.ApplicationQuit,string.Empty,null);
 
