@@ -73,6 +73,7 @@ public class LevelSelectionTests : GameTest
 		Run("key Escape");
 		Assert.True(Drawn("_tMainMenu"));
 		Assert.False(Drawn("_tLevelSelectionBG"));
+		Assert.Equal(0, Printed("external ApplicationQuit"));
 	}
 
 	[Fact]

@@ -4,7 +4,7 @@ using Xunit;
 public class PanelTests : GameTest
 {
 	[Fact]
-	public void SpaceAndThePauseButtonPauseAndPlayResumes()
+	public void SpaceEscapeAndThePauseButtonPauseAndPlayResumes()
 	{
 		Run("wait 21");
 		StartLevel(1);
@@ -20,6 +20,12 @@ public class PanelTests : GameTest
 		Run("wait 1");
 		Assert.True(Drawn("_tPauseMenuPopUp"));
 		Assert.Equal(2, Printed("external Show_FullScreen_Ads"));
+		Run("key Escape");
+		Assert.False(Drawn("_tPauseMenuPopUp"));
+		Run("key Escape");
+		Run("wait 1");
+		Assert.True(Drawn("_tPauseMenuPopUp"));
+		Assert.Equal(0, Printed("external ApplicationQuit"));
 	}
 
 	[Fact]

@@ -126,8 +126,10 @@ public class MainMenuManager : MonoBehaviour {
 			Reset ();
 		}
 
-        // Any other Escape press asks the host app to quit, whether or not this menu is visible.
-        else if (Input.GetKeyDown(KeyCode.Escape))
+        // Any other Escape press asks the host app to quit, unless the level selection takes it
+        // to go back or a level in play takes it to pause.
+        else if (Input.GetKeyDown(KeyCode.Escape) && !mLevelSelectionManager._bGUIVisible
+            && !(mGameManager._bGUIVisible && !mGameManager._bGameOver && !mGameManager._bLevelCompleted))
         {
             ExternalInterfaceHandler.Instance.SendRequest (eEXTERNAL_REQ_TYPE.ApplicationQuit,string.Empty,null);
 
