@@ -59,7 +59,7 @@ public class GameManager : MonoBehaviour
 	
 	private GameObject mPersistingObject;
 	public LevelManager _levelManager;					     //LevelManager
-	public GameObject _temp1;
+	public GameObject _lastPlacedTile;
 
 	private Ray ray;									              //Ray
 	private RaycastHit hit;							             //HitTest
@@ -1028,30 +1028,30 @@ public class GameManager : MonoBehaviour
 			// the tile, and its sign follows the hit's quadrant because int truncation rounds
 			// toward zero. For example, x = -1.3 with ratio 1 truncates to -1, and -1 - 0.5 gives
 			// a centre of -1.5.
-			_temp1 = (GameObject)Instantiate(_leftTriangle, new Vector3((int)(hit.point.x / mfWidthRatio) * mfWidthRatio + mfDx, (int)(hit.point.y / mfHeightRatio) * mfHeightRatio + mfDy, _leftTriangle.transform.position.z), Quaternion.identity);
-			_temp1.transform.localScale = new Vector3(mfWidthRatio * _leftTriangle.transform.localScale.x, mfHeightRatio * _leftTriangle.transform.localScale.y, _leftTriangle.transform.localScale.z);
+			_lastPlacedTile = (GameObject)Instantiate(_leftTriangle, new Vector3((int)(hit.point.x / mfWidthRatio) * mfWidthRatio + mfDx, (int)(hit.point.y / mfHeightRatio) * mfHeightRatio + mfDy, _leftTriangle.transform.position.z), Quaternion.identity);
+			_lastPlacedTile.transform.localScale = new Vector3(mfWidthRatio * _leftTriangle.transform.localScale.x, mfHeightRatio * _leftTriangle.transform.localScale.y, _leftTriangle.transform.localScale.z);
 			// The prefab ramp is at 45 degrees for a square cell. This rotation turns it to the
 			// true diagonal of a cell stretched by the screen ratios. With width ratio 2 and
 			// height ratio 1 the diagonal is about 26.6 degrees, so the ramp turns by about 18.4
 			// degrees.
-			_temp1.transform.Find("InclinedPlaneLeft").transform.Rotate(Vector3.forward * (45f - (Mathf.Atan2(mfHeightRatio, mfWidthRatio)*RADIANTODEGREE)));
-			_temp1.tag = "Clone";
+			_lastPlacedTile.transform.Find("InclinedPlaneLeft").transform.Rotate(Vector3.forward * (45f - (Mathf.Atan2(mfHeightRatio, mfWidthRatio)*RADIANTODEGREE)));
+			_lastPlacedTile.tag = "Clone";
 			break;
 			
 		case ePLATFORM_TYPE.RightPlane:
-			_temp1 = (GameObject)Instantiate(_rightTriangle, new Vector3((int)(hit.point.x / mfWidthRatio) * mfWidthRatio + mfDx, (int)(hit.point.y / mfHeightRatio) * mfHeightRatio + mfDy, _rightTriangle.transform.position.z), Quaternion.identity);
-			_temp1.transform.localScale = new Vector3(mfWidthRatio * _rightTriangle.transform.localScale.x, mfHeightRatio * _rightTriangle.transform.localScale.y, _rightTriangle.transform.localScale.z);
+			_lastPlacedTile = (GameObject)Instantiate(_rightTriangle, new Vector3((int)(hit.point.x / mfWidthRatio) * mfWidthRatio + mfDx, (int)(hit.point.y / mfHeightRatio) * mfHeightRatio + mfDy, _rightTriangle.transform.position.z), Quaternion.identity);
+			_lastPlacedTile.transform.localScale = new Vector3(mfWidthRatio * _rightTriangle.transform.localScale.x, mfHeightRatio * _rightTriangle.transform.localScale.y, _rightTriangle.transform.localScale.z);
 			// This is the mirror of the left ramp: the rotation has the opposite sign so the slope
 			// matches the stretched cell diagonal.
-			_temp1.transform.Find("InclinedPlaneRight").transform.Rotate(Vector3.forward * (-45f + (Mathf.Atan2(mfHeightRatio, mfWidthRatio)*RADIANTODEGREE)));
-			_temp1.tag = "Clone";
+			_lastPlacedTile.transform.Find("InclinedPlaneRight").transform.Rotate(Vector3.forward * (-45f + (Mathf.Atan2(mfHeightRatio, mfWidthRatio)*RADIANTODEGREE)));
+			_lastPlacedTile.tag = "Clone";
 			break;
 			
 		case ePLATFORM_TYPE.Square:
-			_temp1 = (GameObject)Instantiate(_square,new Vector3((int)(hit.point.x / mfWidthRatio) * mfWidthRatio + mfDx, (int)(hit.point.y / mfHeightRatio) * mfHeightRatio + mfDy, _square.transform.position.z), Quaternion.identity);
-			_temp1.transform.Rotate(Vector3.forward * 180f);
-			_temp1.transform.localScale = new Vector3(mfWidthRatio * _square.transform.localScale.x, mfHeightRatio * _square.transform.localScale.y, _square.transform.localScale.z);
-			_temp1.tag = "Clone";
+			_lastPlacedTile = (GameObject)Instantiate(_square,new Vector3((int)(hit.point.x / mfWidthRatio) * mfWidthRatio + mfDx, (int)(hit.point.y / mfHeightRatio) * mfHeightRatio + mfDy, _square.transform.position.z), Quaternion.identity);
+			_lastPlacedTile.transform.Rotate(Vector3.forward * 180f);
+			_lastPlacedTile.transform.localScale = new Vector3(mfWidthRatio * _square.transform.localScale.x, mfHeightRatio * _square.transform.localScale.y, _square.transform.localScale.z);
+			_lastPlacedTile.tag = "Clone";
 			break;					
 		}
 	}
@@ -1090,11 +1090,12 @@ public class GameManager : MonoBehaviour
 	//Undo
 	public void OnUndoButtonClicked()
 	{
-		// Undo removes only the most recently placed tile. After that _temp1 is destroyed, and
-		// turning on erase mode sets it to null. The count is only adjusted outside the tutorial.
-		if(_temp1 != null)
+		// Undo removes only the most recently placed tile. After that _lastPlacedTile is destroyed,
+		// and turning on erase mode sets it to null. The count is only adjusted outside the
+		// tutorial.
+		if(_lastPlacedTile != null)
 		{
-			Destroy(_temp1);
+			Destroy(_lastPlacedTile);
 			if(!_bInstructionLevel)
 			{
 				_iNumOfShapeUsed--;
@@ -1315,15 +1316,15 @@ public class GameManager : MonoBehaviour
 					OnUndoButtonClicked();
 				}
 				
-				// Entering erase mode clears _temp1, so Undo cannot delete a tile that has already
-				// been erased.
+				// Entering erase mode clears _lastPlacedTile, so Undo cannot delete a tile that has
+				// already been erased.
 				if(!_bEraseButton && GUI.Button(mRectEraseButton, "", _sErase) && !_bPause && !_bGameOver && !_bLevelCompleted && !_bGameCompleted)
 				{
 					audio.loop = false;
 					audio.clip = _aClick;
 					audio.Play();
 					_bEraseButton = true;
-					_temp1 = null;
+					_lastPlacedTile = null;
 				}
 				
 				if(_bEraseButton && GUI.Button(mRectEraseButton, "", _sEraseHighLighted) && !_bPause && !_bGameOver)
@@ -1632,7 +1633,7 @@ public class GameManager : MonoBehaviour
 					audio.clip = _aClick;
 					audio.Play();
 					_bEraseButton = true;
-					_temp1 = null;
+					_lastPlacedTile = null;
 				}
 				
 				if(_bEraseButton && GUI.Button(mRectEraseButton, "", _sEraseHighLighted) && !_bPause && !_bGameOver)
