@@ -511,9 +511,9 @@ public class GameManager : MonoBehaviour
 			{
 				// Clicks in the bottom strip (Input y from 0) and the top HUD row are ignored, so
 				// the buttons never place tiles. The top row is 1/10.6 of the screen height.
-				if(!(new Rect(0, 0, (float)Screen.width, Screen.height * 0.6f / 10.6f).Contains(Input.mousePosition)))
+				if(!(new Rect(0, 0, Screen.width, Screen.height * 0.6f / 10.6f).Contains(Input.mousePosition)))
 				{
-					if(!(new Rect(0, Screen.height - Screen.height / 10.6f, (float)Screen.width, Screen.height / 10.6f).Contains(Input.mousePosition)))
+					if(!(new Rect(0, Screen.height - Screen.height / 10.6f, Screen.width, Screen.height / 10.6f).Contains(Input.mousePosition)))
 					{
 						if(_bInstructionLevel)
 						{
@@ -1136,20 +1136,20 @@ public class GameManager : MonoBehaviour
 		
 		// Integer arithmetic runs before the float conversion, so the percentage is truncated:
 		// 25900 * 100 / 26000 gives 99, not 99.6.
-		float a = (_iScr * 100 / _iMaxScore);
+		float fPercentage = (_iScr * 100 / _iMaxScore);
 		
 		// At 96 percent or above the player earns 3 trophies, from 90 to 95 earns 2, and from 80
 		// to 89 earns 1. Below 80, negative scores included, no branch runs, so _iTrophyCount
 		// keeps whatever it held before.
-		if((a >= Mathf.Abs(96f)))
+		if(fPercentage >= 96f)
 		{
 			_iTrophyCount = 3;
 		}
-		else if((a < Mathf.Abs(96f)) && (a >= Mathf.Abs(90f)))
+		else if((fPercentage < 96f) && (fPercentage >= 90f))
 		{
 			_iTrophyCount = 2;
 		}
-		else if((a >= Mathf.Abs(80f)) && (a < Mathf.Abs(90f)))
+		else if((fPercentage >= 80f) && (fPercentage < 90f))
 		{
 			_iTrophyCount = 1;
 		}

@@ -202,7 +202,7 @@ public class LevelManager : MonoBehaviour
 
                 // This relies on the car element appearing before the ground element in the data,
                 // because mCarObject is read here.
-                if (!((GameManager)GameObject.Find("GameManager").GetComponent("GameManager"))._bInstructionLevel)
+                if (!_gameManager._bInstructionLevel)
                 {
                     mCarObject.GetComponent<Car>()._fCameraLimit = mTempObject.transform.position.x;
                 }

@@ -152,11 +152,6 @@ namespace UnityEngine
 	{
 		public const float Deg2Rad = (float)(Math.PI / 180.0);
 
-		public static float Abs(float f)
-		{
-			return Math.Abs(f);
-		}
-
 		public static float Atan2(float y, float x)
 		{
 			return (float)Math.Atan2(y, x);
