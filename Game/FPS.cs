@@ -18,22 +18,22 @@ public class FPS : MonoBehaviour
 	public virtual void Update()
 	{
 		this.frames++;
-		float num = Time.realtimeSinceStartup;
+		float timeNow = Time.realtimeSinceStartup;
 		// lastInterval starts at 0, so the first reading averages over all time since startup and
 		// can read low.
-		if (num > this.lastInterval + (double)this.updateInterval)
+		if (timeNow > this.lastInterval + this.updateInterval)
 		{
 			// Frames divided by the seconds elapsed; 31 frames over 0.52 s gives about 59.6.
-			this.fps0 = (float)((double)this.frames / ((double)num - this.lastInterval));
+			this.fps = (float)(this.frames / (timeNow - this.lastInterval));
 			this.frames = 0;
-			this.lastInterval = (double)num;
+			this.lastInterval = timeNow;
 		}
 	}
 
 	public virtual void OnGUI()
 	{
 		GUI.color = Color.blue;
-		GUI.Label(new Rect(200f, 460f, 200f, 100f), this.fps0.ToString("f3"));
+		GUI.Label(new Rect(200f, 460f, 200f, 100f), this.fps.ToString("f3"));
 	}
 
 	public virtual void Main()
@@ -46,7 +46,7 @@ public class FPS : MonoBehaviour
 
 	private double lastInterval;
 
-	public float fps0;
+	public float fps;
 
 	public Touch touch;
 }
