@@ -194,7 +194,7 @@ public class MainMenuManager : MonoBehaviour {
 
             if (GUI.Button(mRectPlay, string.Empty, _stylePlayButton))
             {
-                GameObject.Find("GameManager").audio.clip = null;
+                mGameManager.audio.clip = null;
                 
                 audio.Play();
                 _bGUIVisible = false;
