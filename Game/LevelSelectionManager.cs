@@ -227,16 +227,8 @@ public class LevelSelectionManager : MonoBehaviour
                 mfSlidingSpeed = 1 * mfHeightRatio;
             }
 
-            // The last step stops at the target, so the offset lands exactly on the page.
-            if (_fCurrentButtonShift < _fMoveButtons)
-            {
-                _fCurrentButtonShift = Mathf.MoveTowards(_fCurrentButtonShift, _fMoveButtons, (5 + (7 / mfSlidingSpeed)) * mfHeightRatio);
-            }
-            
-            if (_fCurrentButtonShift > _fMoveButtons)
-            {
-                _fCurrentButtonShift = Mathf.MoveTowards(_fCurrentButtonShift, _fMoveButtons, (5 + (7 / mfSlidingSpeed)) * mfHeightRatio);
-            }
+            // The offset steps towards the page from either side, and the last step stops at it.
+            _fCurrentButtonShift = Mathf.MoveTowards(_fCurrentButtonShift, _fMoveButtons, (5 + (7 / mfSlidingSpeed)) * mfHeightRatio);
         }
     }
 
